@@ -1,0 +1,71 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ItemSlot : MonoBehaviour
+{
+    public bool empty = true;
+    public Image icon;            
+    public Button removeButton;   
+
+    protected Item item;
+    protected InventoryMode mode;
+
+    public virtual void AddItem(Item newItem)
+    {
+        item = newItem;
+
+        icon.sprite = item.icon;
+        icon.enabled = true;
+
+        if (removeButton != null)
+            removeButton.interactable = true;
+    }
+
+    public virtual void ClearSlot()
+    {
+        item = null;
+
+        icon.sprite = null;
+        icon.enabled = false;
+
+        if (removeButton != null)
+            removeButton.interactable = false;
+    }
+
+    /// <summary>
+    /// Only Transfer mode acts. In Default mode a click does nothing.
+    /// </summary>
+    public virtual void UseButton()
+    {
+        if (item == null)
+            return;
+
+        if (mode == InventoryMode.Transfer)
+        {
+            InventoryUI invUI = GetComponentInParent<InventoryUI>();
+            if (invUI.TransferItem(item)) {
+                // On success the bag holds one fewer of this item, so the slot is emptied.
+                ClearSlot();
+            }
+            else
+            {
+                Debug.Log("Failed to give ship: " + item.name);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Takes one unit of this slot's item out of the bag, then empties the slot.
+    /// </summary>
+    public virtual void RemoveItem()
+    {
+        InventoryUI invUI = GetComponentInParent<InventoryUI>();
+        invUI.RemoveItem(item);
+        ClearSlot();
+    }
+
+    public void SetUsageMode(InventoryMode newMode)
+    {
+        mode = newMode;
+    }
+}
