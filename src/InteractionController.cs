@@ -12,6 +12,7 @@ public class InteractionController : MonoBehaviour
     Camera cam;
 
     bool holdingItem = false;
+    Interactible heldItem;
 
     // Start is called before the first frame update
     void Start()
@@ -42,7 +43,9 @@ public class InteractionController : MonoBehaviour
             {
                 Interactible item = hit.collider.GetComponent<Interactible>();
                 if (item != null && Grab(item)) {
-                    
+                    heldItem = item;
+                    holdingItem = true;
+                    currentState = "Grabbing";
                 }
             }
             else
@@ -51,6 +54,7 @@ public class InteractionController : MonoBehaviour
             }
         }
         else if(holdingItem && Input.GetMouseButtonUp(InteractKey)) {
+            heldItem.StopInteraction();
             Drop();
             currentState = "Default";
         }

@@ -79,6 +79,11 @@ public class InventoryUI : MonoBehaviour
                 slotIndex++;
             }
         }
+        // Slots past the last unit are emptied.
+        for (; slotIndex < slots.Length; slotIndex++)
+        {
+            slots[slotIndex].ClearSlot();
+        }
     }
 
     public void SetButtonsMode(InventoryMode newMode)

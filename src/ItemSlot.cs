@@ -55,13 +55,15 @@ public class ItemSlot : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes one unit of this slot's item out of the bag, then empties the slot.
+    /// Empties the slot, then takes one unit of its item out of the bag, whose redraw refills the
+    /// slots.
     /// </summary>
     public virtual void RemoveItem()
     {
         InventoryUI invUI = GetComponentInParent<InventoryUI>();
-        invUI.RemoveItem(item);
+        Item removed = item;
         ClearSlot();
+        invUI.RemoveItem(removed);
     }
 
     public void SetUsageMode(InventoryMode newMode)

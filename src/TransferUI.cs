@@ -34,8 +34,9 @@ public class TransferUI : InventoryUI
     }
 
     public override bool RemoveItem(Item item) {
-        // The bag takes the item first, so a full bag leaves the ship's count unchanged.
-        if (bag.AddItem(item))
+        // Only an item the ship holds. The bag takes it first, so a full bag leaves the ship's count
+        // unchanged.
+        if (ship.HasItem(item) && bag.AddItem(item))
         {
             ship.RemoveItem(item);
             return true;
