@@ -37,15 +37,17 @@ public class LookController : MonoBehaviour
         // sensitivity, so the default 2 gives 5 degrees per axis unit.
         float yRot = -vert * YSensitivity * 2.5f;
         float minMax = neck.localRotation.x + yRot;
-        // total accumulates pitch. Reaching ±90 snaps the neck to the limit instead of rotating
-        // further.
+        // total accumulates pitch. Reaching ±90 snaps the neck and total to the limit instead of
+        // rotating further.
         if (isLocked && clampVerticalRotation && (total + minMax >= 90f))
         {
             neck.localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
+            total = 90f;
         }
         else if (isLocked && clampVerticalRotation && (total + minMax <= -90f))
         {
             neck.localRotation = Quaternion.Euler(new Vector3(-90, 0, 0));
+            total = -90f;
         }
         else if(isLocked)
         {
