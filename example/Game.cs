@@ -171,10 +171,7 @@ public class Game
                 Hold(1, (command == "pause" ? "Pause" : "Inventory", 1f));
                 return true;
             case "click":
-                Input.mouseButtons[0] = true;
-                Engine.Frame();
-                Input.mouseButtons[0] = false;
-                Engine.Frame();
+                Press(null);
                 return true;
             case "wait":
                 for (int i = 0; i < n[0]; i++)
@@ -204,14 +201,19 @@ public class Game
     bool Click(Button button)
     {
         events.pointerOverUI = true;
+        Press(button.interactable && button.gameObject.activeInHierarchy ? button.onClick : null);
+        events.pointerOverUI = false;
+        return true;
+    }
+
+    // The interact button down for a frame, then up for one; onRelease runs as it is let go.
+    void Press(Action onRelease)
+    {
         Input.mouseButtons[0] = true;
         Engine.Frame();
         Input.mouseButtons[0] = false;
-        if (button.interactable && button.gameObject.activeInHierarchy)
-            button.onClick();
+        onRelease?.Invoke();
         Engine.Frame();
-        events.pointerOverUI = false;
-        return true;
     }
 
     void Show()
