@@ -26,7 +26,7 @@ public class EnableUI : MonoBehaviour
         {
             GameObject ui = canvas.transform.Find("Inventory").gameObject;
             usingInv = !usingInv;
-
+            ui.SetActive(usingInv);
 
             pressInv = true;
             // locking asks for one cursor update at the end of this frame.
