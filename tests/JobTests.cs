@@ -72,6 +72,12 @@ public class JobTests
         Assert.Equal(1f, camera.forward.y, 3);
         game.Run("look 0 -10");
         Assert.Equal(0.643f, camera.forward.y, 3);
+        game.Run("look 0 -24");
+        game.Run("look 0 -1.9");
+        Assert.Equal(0.009f, camera.forward.z, 3);
+        camera.GetComponent<LookController>().MaximumX = 60f;
+        game.Run("look 0 -10");
+        Assert.Equal(-0.866f, camera.forward.y, 3);
 
         game.Run("look 18 0");
         Assert.Equal(1f, game.grunt.transform.forward.x, 3);
@@ -203,7 +209,7 @@ public class JobTests
     }
 
     [Fact]
-    public void InventoryKeyFreesAndLocksTheCursorAndPauseShowsAndHidesThePanel()
+    public void InventoryKeyAndPauseShowAndHideThePanelAndFreeAndLockTheCursor()
     {
         Game game = Play("new", "inventory");
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
@@ -215,5 +221,7 @@ public class JobTests
         game.Run("pause");
         Assert.False(game.inventoryPanel.activeInHierarchy);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        game.Run("inventory");
+        Assert.True(game.inventoryPanel.activeInHierarchy);
     }
 }
