@@ -48,12 +48,13 @@ public class MovementController : MonoBehaviour
             spdMult = walkPower;
         }
 
-        // With no input, drift above 0.5 is cancelled outright and no force is added that frame.
+        // With no input, horizontal drift is cancelled outright once the speed is above 0.5, and no
+        // force is added that frame. The vertical speed is kept, so gravity still acts.
         if(v == 0f && h == 0f)
         {
             if(rb.velocity.magnitude > 0.5f)
             {
-                rb.velocity = Vector3.zero;
+                rb.velocity = new Vector3(0f, rb.velocity.y, 0f);
                 return;
             }
         }
