@@ -47,9 +47,11 @@ public class TransferUI : InventoryUI
     public override void UpdateUI()
     {
         int slotIndex = 0;
-        // One row per distinct item with its count, so shipSlots must cover every item kind.
+        // One row per distinct item with its count. Kinds past the last row are not shown.
         foreach (KeyValuePair<Item, int> pair in ship.items)
         {
+            if (slotIndex >= shipSlots.Length)
+                break;
             shipSlots[slotIndex].AddItem(pair.Key, pair.Value);
             slotIndex++;
         }
