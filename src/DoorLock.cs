@@ -47,7 +47,8 @@ public class DoorLock : Interactible
 
     public override bool Interact(Transform playerTransform)
     {
-        base.Interact(playerTransform);
+        if (!base.Interact(playerTransform))
+            return false;
 
         return UnlockDoor();
     }
