@@ -36,15 +36,14 @@ public class LookController : MonoBehaviour
         // Mouse Y is negated so that moving the mouse up pitches the view up. The 2.5 scales
         // sensitivity, so the default 2 gives 5 degrees per axis unit.
         float yRot = -vert * YSensitivity * 2.5f;
-        float minMax = yRot;
         // total accumulates pitch. Reaching MaximumX or MinimumX snaps the neck and total to the
         // limit instead of rotating further.
-        if (isLocked && clampVerticalRotation && (total + minMax >= MaximumX))
+        if (isLocked && clampVerticalRotation && (total + yRot >= MaximumX))
         {
             neck.localRotation = Quaternion.Euler(new Vector3(MaximumX, 0, 0));
             total = MaximumX;
         }
-        else if (isLocked && clampVerticalRotation && (total + minMax <= MinimumX))
+        else if (isLocked && clampVerticalRotation && (total + yRot <= MinimumX))
         {
             neck.localRotation = Quaternion.Euler(new Vector3(MinimumX, 0, 0));
             total = MinimumX;
