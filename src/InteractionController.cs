@@ -63,8 +63,7 @@ public class InteractionController : MonoBehaviour
     bool Grab(Interactible item) {
         // The camera's first child is passed as the player transform, and range checks measure
         // from its position.
-        bool deployed = item.Interact(cam.gameObject.transform.GetChild(0));
-        return deployed;
+        return item.Interact(cam.gameObject.transform.GetChild(0));
     }
 
     void Drop() {
