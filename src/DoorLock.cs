@@ -30,11 +30,11 @@ public class DoorLock : Interactible
             if (Left.localPosition.x >= 1.1f)
                 inUse = false;
 
-            Vector3 pos = Left.localPosition;
-            Vector3 pos2 = Right.localPosition;
+            Vector3 leftPos = Left.localPosition;
+            Vector3 rightPos = Right.localPosition;
 
-            Left.localPosition = Vector3.MoveTowards(pos, new Vector3(0.4f, pos.y, pos.z), openSpeed * Time.deltaTime);
-            Right.localPosition = Vector3.MoveTowards(pos2, new Vector3(-0.5f, pos2.y, pos2.z), openSpeed * Time.deltaTime);
+            Left.localPosition = Vector3.MoveTowards(leftPos, new Vector3(0.4f, leftPos.y, leftPos.z), openSpeed * Time.deltaTime);
+            Right.localPosition = Vector3.MoveTowards(rightPos, new Vector3(-0.5f, rightPos.y, rightPos.z), openSpeed * Time.deltaTime);
         }
         else
         {
